@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Basic melee enemy. It hits once per attackRate while its target stays in range.
+/// </summary>
+public class Grunt : Enemy
+{
+    public override void Start()
+    {
+        base.Start();
+        maxHealth = Balancing.GRUNT_maxHealth;
+        health = maxHealth;
+        attack = Balancing.GRUNT_attack;
+        attackVSbase = Balancing.GRUNT_attackVSbase;
+        attackRate = Balancing.GRUNT_attackRate;
+        range = Balancing.GRUNT_range;
+        speed = Balancing.GRUNT_speed;
+    }
+
+    public override void Attack()
+    {
+        if (target && TargetInRange())
+        {
+            target.TakeDamage(attack);
+            StartCoroutine(AttackDelay());
+        }
+        else
+        {
+            target = null;
+            fighting = false;
+        }
+    }
+
+    /// <summary>
+    /// Attack calls this loop again until the target leaves range or is destroyed.
+    /// </summary>
+    IEnumerator AttackDelay()
+    {
+        yield return new WaitForSeconds(attackRate);
+        Attack();
+    }
+}

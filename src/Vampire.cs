@@ -1,0 +1,72 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Enemy that drains life with a visible beam, healing itself by the damage dealt.
+/// </summary>
+public class Vampire : Enemy
+{
+    private LineRenderer r;
+
+    // Start is called before the first frame update
+    public override void Start()
+    {
+        base.Start();
+        maxHealth = Balancing.VAMPIRE_maxHealth;
+        health = maxHealth;
+        attack = Balancing.VAMPIRE_attack;
+        attackVSbase = Balancing.VAMPIRE_attackVSbase;
+        attackRate = Balancing.VAMPIRE_attackRate;
+        range = Balancing.VAMPIRE_range;
+        speed = Balancing.VAMPIRE_speed;
+        r = GetComponent<LineRenderer>();
+    }
+
+    public override void Update()
+    {
+        base.Update();
+        // The beam end points follow both units every frame while a target exists, and the beam is
+        // hidden once there is none.
+        if (target)
+        {
+            r.SetPosition(0, (Vector2)transform.position);
+            r.SetPosition(1, (Vector2)target.transform.position);
+        }
+        else
+        {
+            if (r.enabled) { r.enabled = false; }
+        }
+    }
+
+    // ATTACK
+    public override void Attack()
+    {
+        // Attack if we have a target
+        if (target && TargetInRange())
+        {
+            // Sound and beam start only when the beam first turns on, not on every drain tick.
+            if (!r.enabled)
+            {
+                r.enabled = true;
+                Controller.Instance.SoundPlayer.Vampire();
+            }
+            target.TakeDamageNoSound(attack);
+            // Heal equals the attack value even if the target had less health left.
+            GainHealthNoEffect(attack);
+            StartCoroutine(AttackDelay());
+        }
+        else
+        {
+            target = null;
+            fighting = false;
+        }
+    }
+
+    // Add delay between attacks
+    private IEnumerator AttackDelay()
+    {
+        yield return new WaitForSeconds(attackRate);
+        Attack();
+    }
+
+}
