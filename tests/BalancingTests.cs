@@ -4,7 +4,7 @@ using Xunit;
 
 public class BalancingTests {
 	static void Balance(int rank) {
-		Prefs.Clear();
+		Play.ClearPrefs();
 		PlayerPrefs.SetInt("rank", rank);
 		new GameObject("Balancing").AddComponent<Balancing>();
 	}
