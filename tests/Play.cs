@@ -46,3 +46,13 @@ static class Play {
 		return output.ToString();
 	}
 }
+
+static class Field {
+	public static CardSlot Slot(int number) {
+		return GameObject.Find("CardSlot" + number).GetComponent<CardSlot>();
+	}
+
+	public static T Unit<T>(int lane) where T : Unit {
+		return System.Array.Find(Object.FindObjectsOfType<T>(), u => u.lane == lane);
+	}
+}
