@@ -52,6 +52,7 @@ public class Blacksmith : Ally
 
     public override void Die()
     {
+        EndAttackBuff();
         Destroy(gameObject);
     }
 
