@@ -33,13 +33,22 @@ static class Play {
 	}
 
 	public static string Run(params string[] commands) {
+		return Capture(() => {
+			foreach (string command in commands) {
+				Host.Run(command);
+			}
+		});
+	}
+
+	/// <summary>
+	/// What the action prints; it fails on any script's exception.
+	/// </summary>
+	public static string Capture(System.Action action) {
 		TextWriter console = System.Console.Out;
 		StringWriter output = new StringWriter();
 		System.Console.SetOut(output);
 		try {
-			foreach (string command in commands) {
-				Host.Run(command);
-			}
+			action();
 		} finally {
 			System.Console.SetOut(console);
 		}
