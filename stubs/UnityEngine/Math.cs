@@ -72,10 +72,6 @@ namespace UnityEngine {
 			}
 			return current + (target - current) * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString() {
-			return FormattableString.Invariant($"({x:0.##}, {y:0.##}, {z:0.##})");
-		}
 	}
 
 	public struct Vector2 {
@@ -122,10 +118,6 @@ namespace UnityEngine {
 
 		public static Color operator /(Color c, float d) {
 			return new Color(c.r / d, c.g / d, c.b / d, c.a / d);
-		}
-
-		public override string ToString() {
-			return FormattableString.Invariant($"({r:0.##}, {g:0.##}, {b:0.##}, {a:0.##})");
 		}
 	}
 
