@@ -24,10 +24,22 @@ public class BalancingTests {
 		Assert.Equal(3350, Balancing.enemyOccuranceSum);
 	}
 
+	/// <summary>
+	/// Each item is picked at its weight's share of the sum; the first takes the extra weight of
+	/// the entries past the last item.
+	/// </summary>
+	static void AssertShares<T>(System.Func<T> pick, T[] items, int[] weights, int sum) where T : Object {
+		Random.InitState(3);
+		var picks = Enumerable.Range(0, 40000).Select(i => pick()).ToList();
+		for (int i = 0; i < items.Length; i++) {
+			int weight = i == 0 ? weights[0] + weights.Skip(items.Length).Sum() : weights[i];
+			Assert.Equal(weight / (double)sum, picks.Count(p => p == items[i]) / 40000.0, 0.01);
+		}
+	}
+
 	[Fact]
 	public void CardPickFollowsTheWeights() {
 		Balance(1);
-		Random.InitState(3);
 		CardSlot slot = new GameObject("CardSlot").AddComponent<CardSlot>();
 		Card[] cards = {
 			slot.swordsmanCard = Prefab<Card_Swordsman>("Swordsman"), slot.archerCard = Prefab<Card_Archer>("Archer"),
@@ -35,28 +47,17 @@ public class BalancingTests {
 			slot.wizardCard = Prefab<Card_Wizard>("Wizard"), slot.trapperCard = Prefab<Card_Trapper>("Trapper"),
 			slot.guardsCard = Prefab<Card_Guards>("Guards"), slot.tricksterCard = Prefab<Card_Trickster>("Trickster")
 		};
-		var picks = Enumerable.Range(0, 40000).Select(i => slot.RandomCardFromOccuranceValues()).ToList();
-		for (int i = 0; i < cards.Length; i++) {
-			// Cards past the trickster fall back to the swordsman.
-			int weight = i == 0 ? 800 + 550 + 350 + 650 + 400 : Balancing.cardOccurances[i];
-			Assert.Equal(weight / 6700.0, picks.Count(c => c == cards[i]) / 40000.0, 0.01);
-		}
+		AssertShares(slot.RandomCardFromOccuranceValues, cards, Balancing.cardOccurances, 6700);
 	}
 
 	[Fact]
 	public void EnemyPickFollowsTheWeights() {
 		Balance(1);
-		Random.InitState(4);
 		EnemyFactory factory = new GameObject("EnemyFactory").AddComponent<EnemyFactory>();
 		Enemy[] enemies = {
 			factory.grunt = Prefab<Grunt>("Grunt"), factory.centaur = Prefab<Centaur>("Centaur"),
 			factory.troll = Prefab<Troll>("Troll"), factory.shaman = Prefab<Shaman>("Shaman")
 		};
-		var picks = Enumerable.Range(0, 40000).Select(i => factory.RandomEnemyFromOccuranceValues()).ToList();
-		for (int i = 0; i < enemies.Length; i++) {
-			// Enemies past the shaman fall back to the grunt.
-			int weight = i == 0 ? 850 + 150 + 280 + 270 + 300 : Balancing.enemyOccurances[i];
-			Assert.Equal(weight / 3350.0, picks.Count(e => e == enemies[i]) / 40000.0, 0.01);
-		}
+		AssertShares(factory.RandomEnemyFromOccuranceValues, enemies, Balancing.enemyOccurances, 3350);
 	}
 }
