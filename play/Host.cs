@@ -47,7 +47,7 @@ public static class Host {
 
 	/// <summary>
 	/// Press over the object: OnMouseDown goes to the object with a collider under that point.
-	/// On release its button is clicked, if enabled and on no hidden canvas.
+	/// On release its button is clicked, if enabled then and on no canvas hidden when the press began.
 	/// </summary>
 	static void Click(string name) {
 		GameObject target = Find(name);
@@ -55,11 +55,12 @@ public static class Host {
 			return;
 		}
 		Button button = target.GetComponent<Button>();
+		bool visible = button && !Hidden(button.transform);
 		Input.mousePosition = target.transform.position;
 		Input.mouseButton = true;
 		Engine.Frame(dt);
 		Engine.Frame(dt, () => {
-			if (button && button.enabled && !Hidden(button.transform)) {
+			if (visible && button && button.enabled) {
 				button.onClick.Invoke();
 			}
 		});

@@ -58,9 +58,10 @@ public class MenuTests {
 		string screen = Play.Run("click CreditsButton", "show");
 		Assert.Contains("canvas CreditsCanvas", screen);
 		Assert.DoesNotContain("canvas Header", screen);
-		screen = Play.Run("click CreditsCanvas", "show");
+		screen = Play.Run("click PlayButton", "show");
 		Assert.DoesNotContain("canvas CreditsCanvas", screen);
 		Assert.Contains("canvas Header", screen);
+		Assert.DoesNotContain("canvas GameCanvas", screen);
 	}
 
 	[Fact]
