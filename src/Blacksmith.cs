@@ -46,8 +46,9 @@ public class Blacksmith : Ally
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
     public override void Die()

@@ -69,8 +69,9 @@ public class Gnome : Enemy
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
     IEnumerator FadeInvisible()

@@ -40,7 +40,8 @@ public class Guards : Ally
     /// </summary>
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 }

@@ -36,8 +36,9 @@ public class Healer : Ally
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
     public override void FindTarget()

@@ -70,7 +70,8 @@ public class Knight : Ally
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 }

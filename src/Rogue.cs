@@ -94,8 +94,9 @@ public class Rogue : Enemy
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
     IEnumerator SwitchDelay()

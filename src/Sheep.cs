@@ -38,7 +38,8 @@ public class Sheep : Enemy
     /// </summary>
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 }

@@ -39,7 +39,8 @@ public class Swordsman : Ally
     /// </summary>
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 }

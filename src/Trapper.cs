@@ -42,8 +42,9 @@ public class Trapper : Ally
 
     IEnumerator AttackDelay()
     {
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
     void LayTrap()

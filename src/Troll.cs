@@ -39,10 +39,12 @@ public class Troll : Enemy
     // Add delay between attacks
     private IEnumerator AttackDelay()
     {
-        // Attack and AttackDelay call each other, forming the attack loop; it stops only when
-        // Attack takes the else branch.
+        // Attack and AttackDelay call each other, forming the attack loop; it stops when Attack
+        // takes the else branch, or when the target has changed during the wait, since Update
+        // starts a new loop for a new target.
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
 }

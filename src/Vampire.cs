@@ -65,8 +65,10 @@ public class Vampire : Enemy
     // Add delay between attacks
     private IEnumerator AttackDelay()
     {
+        // A loop left from a target that died ends here; Update starts one for the new target.
+        Unit attacked = target;
         yield return new WaitForSeconds(attackRate);
-        Attack();
+        if (target == attacked) { Attack(); }
     }
 
 }

@@ -22,6 +22,20 @@ public class EnemyTests {
 		Assert.True(ally.health < 100 && (100 - ally.health) % attack == 0);
 	}
 
+	[Theory]
+	[InlineData(false, "2.2")]
+	[InlineData(true, "0.8")]
+	public void AKillLeavesOneAttackLoopForTheNextTarget(bool vampire, string seconds) {
+		Quiet.Start();
+		Swordsman first = Quiet.Swordsman(0, -1.5f);
+		Enemy enemy = Quiet.Place(vampire ? Enemies.vampire : (Enemy)Enemies.troll, 0, -1);
+		Play.Run("wait 0.1");
+		Object.Destroy(first.gameObject);
+		Swordsman next = Quiet.Swordsman(0, -1.5f);
+		Play.Run("wait " + seconds);
+		Assert.Equal(100 - 2 * enemy.attack, next.health);
+	}
+
 	[Fact]
 	public void CentaurShootsArrows() {
 		Quiet.Start();
