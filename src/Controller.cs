@@ -349,9 +349,9 @@ public class Controller : MonoBehaviour
 		GameObject.Find("GameEndCanvas").GetComponent<Canvas>().enabled = true;
 		GameObject.Find("LossSkullA").GetComponent<Image>().enabled = true;
 		GameObject.Find("LossSkullB").GetComponent<Image>().enabled = true;
-		// wonLastMatch uses 1 for a win and 0 for a loss, and 2 for a loss that just cost a rank.
-		// The first-run default of 1 counts as a win. A rank-down needs two losses in a row, and
-		// the 2 resets the streak.
+		// wonLastMatch uses 1 for a win and 0 for a loss, and 2 for a match that just changed the
+		// rank. The first-run default of 1 counts as a win. A rank-down needs two losses in a row,
+		// and the 2 resets the streak.
 		if (PlayerPrefs.GetInt("wonLastMatch", 1) == 0 && currentRank > 1) {
 			PlayerPrefs.SetInt("rank", currentRank - 1);
 			GameObject.Find("GameEndText").GetComponent<Text>().text = Texts.gameLostText + "\nYou ranked down!";
@@ -381,11 +381,11 @@ public class Controller : MonoBehaviour
 		GameObject.Find("GameEndCanvas").GetComponent<Canvas>().enabled = true;
 		GameObject.Find("WinMoneyA").GetComponent<Image>().enabled = true;
 		GameObject.Find("WinMoneyB").GetComponent<Image>().enabled = true;
-		// A rank-up needs two wins in a row, and rank is capped at 25.
+		// A rank-up needs two wins in a row, the 2 resets the streak, and rank is capped at 25.
 		if (PlayerPrefs.GetInt("wonLastMatch", 1) == 1 && currentRank < 25) {
 			PlayerPrefs.SetInt("rank", currentRank + 1);
 			GameObject.Find("GameEndText").GetComponent<Text>().text = Texts.gameWonText + "\nYou ranked up!";
-			PlayerPrefs.SetInt("wonLastMatch", 1);
+			PlayerPrefs.SetInt("wonLastMatch", 2);
 		} else {
 			GameObject.Find("GameEndText").GetComponent<Text>().text = Texts.gameWonText;
 			PlayerPrefs.SetInt("wonLastMatch", 1);

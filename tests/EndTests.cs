@@ -52,7 +52,7 @@ public class EndTests {
 	[InlineData(false, 0, 3, 2, 2, true)]
 	[InlineData(false, 0, 1, 1, 0, false)]
 	[InlineData(false, 2, 3, 3, 0, false)]
-	[InlineData(true, 1, 24, 25, 1, true)]
+	[InlineData(true, 1, 24, 25, 2, true)]
 	[InlineData(true, 1, 25, 25, 1, false)]
 	[InlineData(true, 0, 3, 3, 1, false)]
 	public void StreakDecidesTheRankWithinItsBounds(bool won, int wonLastMatch, int rank, int newRank, int newWonLastMatch, bool message) {
