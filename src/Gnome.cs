@@ -31,7 +31,7 @@ public class Gnome : Enemy
     {
         if (target && TargetInRange())
         {
-            if (invisible)
+            if (invisible || fading)
             {
                 // StopAllCoroutines halts the fade so it cannot set invisible back to true after
                 // TurnVisible. No AttackDelay is running yet at this point.
@@ -60,8 +60,8 @@ public class Gnome : Enemy
     public override void TakeDamage(int damage)
     {
         base.TakeDamage(damage);
-        // Being hit reveals the gnome.
-        if(invisible)
+        // Being hit reveals the gnome, also while it fades.
+        if(invisible || fading)
         {
             TurnVisible();
         }
@@ -88,6 +88,8 @@ public class Gnome : Enemy
             temp.a /= i;
             renderer.color = temp;
             yield return new WaitForSeconds(.2f);
+            // TurnVisible ends the fade.
+            if (!fading) { yield break; }
         }
         temp = renderer.color;
         temp.a = 0;
@@ -107,5 +109,6 @@ public class Gnome : Enemy
         renderer.color = temp;
         transform.Find("HealthBar").GetComponent<HealthBar>().transform.localScale = new Vector3(.15f, .15f, 1);
         invisible = false;
+        fading = false;
     }
 }
