@@ -84,11 +84,12 @@ public class Rogue : Enemy
                 break;
         }
         // The shadow carries the remaining health and the target spot. This object is destroyed
-        // right after.
+        // right after, and a second hit before it goes switches no more.
         RogueShadow newShadow = Instantiate(shadow, transform.position, Quaternion.identity);
         newShadow.targetPosition = newPosition;
         newShadow.health = health;
         Controller.Instance.SoundPlayer.Swoosh();
+        switchReady = false;
         Destroy(gameObject);
     }
 
