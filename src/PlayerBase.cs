@@ -24,8 +24,12 @@ public class PlayerBase : MonoBehaviour { // script for player base
 	}
 
 	System.Collections.IEnumerator GnomeDelay(Collider2D c){
+		// The gnome is kept before the wait, as it may be killed during it.
+		Unit gnome = c.GetComponent<Unit>();
 		yield return new WaitForSeconds(0.15f);
-		Controller.Instance.LosePlayerHP(c.GetComponent<Unit>().attackVSbase);
-		c.GetComponent<Unit>().Die();
+		Controller.Instance.LosePlayerHP(gnome.attackVSbase);
+		if (gnome){
+			gnome.Die();
+		}
 	}
 }
