@@ -17,7 +17,7 @@ public class MilitiaFactory : MonoBehaviour { // spawns allied units
 	}
 
 	public void SpawnMilitia(){
-		int lane = Random.Range(0, 2);
+		int lane = Random.Range(0, 3);
 		SpawnMilitia(lane);
 	}
 

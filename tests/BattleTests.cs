@@ -41,7 +41,7 @@ public class BattleTests {
 	public void MilitiaComeOneAfterAnotherWithTheirPreviews() {
 		Play.Start();
 		Play.Run("click PlayButton");
-		Assert.InRange(Object.FindObjectsOfType<Militia>().Single().lane, 0, 1);
+		Assert.InRange(Object.FindObjectsOfType<Militia>().Single().lane, 0, 2);
 		int lane = Lane(Preview(false));
 		Play.Run("wait 4.9");
 		Assert.Single(Object.FindObjectsOfType<Militia>());
