@@ -90,7 +90,7 @@ public class Blacksmith : Ally
 
     private List<Unit> FindUnbuffedAlliesInMyLane()
     {
-        var buffable = new List<Unit>(); ;
+        var buffable = new List<Unit>();
         Ally[] allies = FindObjectsOfType<Ally>();
         foreach (Unit ally in allies)
         {

@@ -77,7 +77,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
         {
             Select();
         }
-        Controller.Instance.isDragging = true; ;
+        Controller.Instance.isDragging = true;
         GetComponent<SpriteRenderer>().sortingLayerName = "Forefront";
         Card[] cards = FindObjectsOfType<Card>();
         foreach (Card card in cards)
@@ -91,7 +91,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
     public void OnDrag(PointerEventData eventData)
     {
         if (draggable)
-            transform.position = Camera.main.ScreenToWorldPoint((Vector3)eventData.position) + new Vector3(0, 0, 10);
+            transform.position = Camera.main.ScreenToWorldPoint(eventData.position) + new Vector3(0, 0, 10);
     }
 
     public void OnEndDrag(PointerEventData eventData)

@@ -29,10 +29,10 @@ public class Fireball : Projectile
 
     public override void Attack()
     {
-        Instantiate(Resources.Load("Explosion"), new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z), Quaternion.identity);
+        Instantiate(Resources.Load("Explosion"), target.transform.position, Quaternion.identity);
         // The position is copied before damage, so the radius check uses where the target stood
         // when hit.
-        Vector3 explosionPos = new Vector3(target.transform.position.x, target.transform.position.y, target.transform.position.z);
+        Vector3 explosionPos = target.transform.position;
 
         target.TakeDamage(attack);
 

@@ -61,7 +61,7 @@ public class Trapper : Ally
         // No trap is laid if it has started fighting during the setup time.
         if (!fighting)
         {
-            Trap newTrap = (Instantiate(trap, transform.position, Quaternion.identity) as Projectile).GetComponent<Trap>();
+            Trap newTrap = Instantiate(trap, transform.position, Quaternion.identity).GetComponent<Trap>();
             newTrap.lane = lane;
         }
         // Resets to the Balancing value, which would override any other change to speed made

@@ -96,7 +96,7 @@ public class Turret : Ally
         health -= damage;
         Instantiate(Resources.Load("BuildingDamage"), transform.position, Quaternion.identity);
         Controller.Instance.SoundPlayer.BuildingSmash();
-        transform.Find("HealthBar").GetComponent<HealthBar>().SetSize(((float)health / maxHealth));
+        transform.Find("HealthBar").GetComponent<HealthBar>().SetSize((float)health / maxHealth);
     }
 
 }
