@@ -81,9 +81,9 @@ public class Controller : MonoBehaviour
 		selectionColor = new Color(0.9954615f, 1, 0.5176471f);
 		cooldownColor = new Color(0.7f, 0.7f, 0.7f, 1);
 
-		playerBaseHPMax = 100;
+		playerBaseHPMax = Balancing.playerBaseHPmax;
 		playerBaseHP = playerBaseHPMax;
-		enemyBaseHPMax = 100;
+		enemyBaseHPMax = Balancing.enemyBaseHPmax;
 		enemyBaseHP = enemyBaseHPMax;
 
 		playerHealthBar = GameObject.Find("PlayerHealthBar").GetComponent<HealthBar>();
@@ -217,8 +217,8 @@ public class Controller : MonoBehaviour
 	void Start()
     {
 		// Start sets the HP again after OnEnable, but the HP text objects are not updated here.
-		playerBaseHP = 100;
-		enemyBaseHP = 100;
+		playerBaseHP = playerBaseHPMax;
+		enemyBaseHP = enemyBaseHPMax;
 
 		UpdateRankText();
 
