@@ -17,14 +17,14 @@ public class Enemy : Unit
     public override void FindTarget() {
         float shortestDistance = Mathf.Infinity;
         Unit nearestTarget = null;
-        GameObject[] list = GameObject.FindGameObjectsWithTag("Ally");
+        GameObject[] allies = GameObject.FindGameObjectsWithTag("Ally");
 
-        foreach(var g in list) {
-            if (g.GetComponent<Unit>().lane == lane) {
-                float distToCurrentTarget = Vector3.Distance(g.transform.position, transform.position);
-                if (distToCurrentTarget <= range && distToCurrentTarget < shortestDistance) {
-                    nearestTarget = g.GetComponent<Ally>();
-                    shortestDistance = distToCurrentTarget;
+        foreach(var ally in allies) {
+            if (ally.GetComponent<Unit>().lane == lane) {
+                float distance = Vector3.Distance(ally.transform.position, transform.position);
+                if (distance <= range && distance < shortestDistance) {
+                    nearestTarget = ally.GetComponent<Ally>();
+                    shortestDistance = distance;
                 }
             }
         }

@@ -54,59 +54,59 @@ public class EnemyFactory : MonoBehaviour { // spawns enemy units
 	/// from deckSize.
 	/// </summary>
 	void CreateEnemyDeck(){
-		string s = "ENEMY DECK|";
+		string deckDescription = "ENEMY DECK|";
 		int variance = 2;
-		int n = Mathf.RoundToInt((float)Balancing.GRUNT_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		int count = Mathf.RoundToInt((float)Balancing.GRUNT_occ / (float)Balancing.enemyOccuranceSum * deckSize);
 		// The integer Random.Range excludes its maximum, so variance + 1 makes the shift
 		// symmetric.
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(0);
 		}
-		s += n + " grunts|";
-		n = Mathf.RoundToInt((float)Balancing.CENTAUR_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " grunts|";
+		count = Mathf.RoundToInt((float)Balancing.CENTAUR_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(1);
 		}
-		s += n + " centaurs|";
-		n = Mathf.RoundToInt((float)Balancing.TROLL_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " centaurs|";
+		count = Mathf.RoundToInt((float)Balancing.TROLL_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(2);
 		}
-		s += n + " trolls|";
-		n = Mathf.RoundToInt((float)Balancing.SHAMAN_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " trolls|";
+		count = Mathf.RoundToInt((float)Balancing.SHAMAN_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(3);
 		}
-		s += n + " shamans|";
-		n = Mathf.RoundToInt((float)Balancing.SASQUATCH_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " shamans|";
+		count = Mathf.RoundToInt((float)Balancing.SASQUATCH_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(4);
 		}
-		s += n + " sasquatches|";
-		n = Mathf.RoundToInt((float)Balancing.GNOME_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " sasquatches|";
+		count = Mathf.RoundToInt((float)Balancing.GNOME_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(5);
 		}
-		s += n + " gnomes|";
-		n = Mathf.RoundToInt((float)Balancing.VAMPIRE_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " gnomes|";
+		count = Mathf.RoundToInt((float)Balancing.VAMPIRE_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(6);
 		}
-		s += n + " vampires|";
-		n = Mathf.RoundToInt((float)Balancing.ROGUE_occ / (float)Balancing.enemyOccuranceSum * deckSize);
-		n += Random.Range(-variance, variance + 1);
-		for (int i = 0; i < n; i++){
+		deckDescription += count + " vampires|";
+		count = Mathf.RoundToInt((float)Balancing.ROGUE_occ / (float)Balancing.enemyOccuranceSum * deckSize);
+		count += Random.Range(-variance, variance + 1);
+		for (int i = 0; i < count; i++){
 			deck.Add(7);
 		}
-		s += n + " rogues|";
-		Debug.Log(s);
+		deckDescription += count + " rogues|";
+		Debug.Log(deckDescription);
 	}
 
 	/// <summary>

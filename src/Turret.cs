@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Turret : Ally
 {
-    private LineRenderer r;
+    private LineRenderer lineRenderer;
     private int degradation;
     private bool fireReady;
 
@@ -34,7 +34,7 @@ public class Turret : Ally
 
         buffed = true;
 
-        r = GetComponent<LineRenderer>();
+        lineRenderer = GetComponent<LineRenderer>();
 
         Controller.Instance.SoundPlayer.Hammer();
 
@@ -69,15 +69,15 @@ public class Turret : Ally
 
     private IEnumerator ShotEffect()
     {
-        r.SetPosition(0, (Vector2)transform.position);
-        r.SetPosition(1, (Vector2)target.transform.position);
+        lineRenderer.SetPosition(0, (Vector2)transform.position);
+        lineRenderer.SetPosition(1, (Vector2)target.transform.position);
 
-        r.enabled = true;
+        lineRenderer.enabled = true;
         Controller.Instance.SoundPlayer.Laser();
 
         yield return new WaitForSeconds(0.25f);
 
-        r.enabled = false;
+        lineRenderer.enabled = false;
     }
 
     private IEnumerator AttackDelay()

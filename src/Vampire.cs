@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Vampire : Enemy
 {
-    private LineRenderer r;
+    private LineRenderer lineRenderer;
 
     // Start is called before the first frame update
     public override void Start()
@@ -19,7 +19,7 @@ public class Vampire : Enemy
         attackRate = Balancing.VAMPIRE_attackRate;
         range = Balancing.VAMPIRE_range;
         speed = Balancing.VAMPIRE_speed;
-        r = GetComponent<LineRenderer>();
+        lineRenderer = GetComponent<LineRenderer>();
     }
 
     public override void Update()
@@ -29,12 +29,12 @@ public class Vampire : Enemy
         // hidden once there is none.
         if (target)
         {
-            r.SetPosition(0, (Vector2)transform.position);
-            r.SetPosition(1, (Vector2)target.transform.position);
+            lineRenderer.SetPosition(0, (Vector2)transform.position);
+            lineRenderer.SetPosition(1, (Vector2)target.transform.position);
         }
         else
         {
-            if (r.enabled) { r.enabled = false; }
+            if (lineRenderer.enabled) { lineRenderer.enabled = false; }
         }
     }
 
@@ -45,9 +45,9 @@ public class Vampire : Enemy
         if (target && TargetInRange())
         {
             // Sound and beam start only when the beam first turns on, not on every drain tick.
-            if (!r.enabled)
+            if (!lineRenderer.enabled)
             {
-                r.enabled = true;
+                lineRenderer.enabled = true;
                 Controller.Instance.SoundPlayer.Vampire();
             }
             target.TakeDamageNoSound(attack);
